@@ -122,7 +122,7 @@ namespace lorrevia.com.LB4.Common {
 			string TmpTrans = ConvertMethod.UTF8_Yen2Backslash(inString);
 			for (int ii = 0; ii < TmpTrans.Length; ii++) {
 				char TmpChar = TmpTrans[ii];
-				if (TmpFirstChar) {
+				if (TmpFirstChar && TmpChar != ',') {
 					TmpFirstChar = false;
 					if (TmpChar == '[') {
 						TmpInside = true;
