@@ -11,10 +11,6 @@ namespace lorrevia.com.Bridge.Common {
 	/// </summary>
 	public class INIFile {
 		/// <summary>
-		/// INIファイルのフォルダのパス名
-		/// </summary>
-		private string m_FolderPath;
-		/// <summary>
 		/// INIファイルのパス名
 		/// </summary>
 		private string m_FilePath;
@@ -50,7 +46,6 @@ namespace lorrevia.com.Bridge.Common {
 		/// <param name="inReserved1">このスタンドインでは使わない</param>
 		/// <param name="inReserved2">このスタンドインでは使わない</param>
 		public INIFile(string inFolderPath, string inFileName, bool inReserved1, bool inReserved2) {
-			m_FolderPath = inFolderPath;
 			m_FilePath = Path.Combine(inFolderPath, inFileName);
 			doLoad(doReadText());
 		} //	INIFile()
@@ -111,7 +106,7 @@ namespace lorrevia.com.Bridge.Common {
 					TmpStringBuilder.Append(TmpPair.Key + "=" + TmpParam + "\n");
 				}
 			}
-			Directory.CreateDirectory(m_FolderPath);
+			Directory.CreateDirectory(Path.GetDirectoryName(m_FilePath));
 			m_Text = TmpStringBuilder.ToString();
 			File.WriteAllText(m_FilePath, m_Text, new UTF8Encoding(false));
 		} //	Save()
