@@ -59,6 +59,7 @@ namespace lorrevia.com.LB4.Common {
 		/// </summary>
 		/// <returns>ログオン成否</returns>
 		public bool Logon() {
+			doRelease();
 			m_LogonUser = new LogonUser(this.UserName, this.Password, this.Domain, this.LoadProfile, this.LoadEnvironment);
 			return m_LogonUser.Logon();
 		}

@@ -159,17 +159,19 @@ namespace lorrevia.com.LB4.Common {
 		}
 		/// <summary>
 		/// 単一文字列の配列から、','で連結された文字列を作る
-		/// ','を含む項目は'['と']'で囲み、'[' ']' '\'をエスケープする
+		/// ','を含む項目と'['で始まる項目は'['と']'で囲み、'[' ']' '\'をエスケープする
 		/// </summary>
 		/// <param name="inItems">単一文字列の配列</param>
 		/// <returns>単一文字列の集合</returns>
 		public static string Items2String(string[] inItems) {
 			StringBuilder TmpStringBuilder = new StringBuilder();
+			bool TmpFirstItem = true;
 			foreach (string TmpItem in inItems) {
-				if (TmpStringBuilder.Length > 0) {
+				if (!TmpFirstItem) {
 					TmpStringBuilder.Append(",");
 				}
-				if (TmpItem.IndexOf(',') < 0) {
+				TmpFirstItem = false;
+				if (TmpItem.IndexOf(',') < 0 && !TmpItem.StartsWith('[')) {
 					TmpStringBuilder.Append(TmpItem);
 				} else {
 					TmpStringBuilder.Append('[');

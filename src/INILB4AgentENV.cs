@@ -431,7 +431,6 @@ namespace lorrevia.com.LB4.Common {
 							m_LB4AgentFolderInfo = new DirectoryInfo(m_LB4AgentFolderPath);
 							if (!m_LB4AgentFolderInfo.Exists) {
 								m_LB4AgentFolderInfo.Create();
-								FileControl.SetEveryoneFullControl2Folder(m_LB4AgentFolderInfo.FullName);
 							}
 						}
 					}

@@ -83,14 +83,5 @@ namespace lorrevia.com.Bridge.Common {
 			string TmpFullPath2 = Path.TrimEndingDirectorySeparator(Path.GetFullPath(inFolderPath2));
 			return string.Equals(TmpFullPath1, TmpFullPath2, StringComparison.Ordinal);
 		} //	CompareFolderPath()
-		/// <summary>
-		/// フォルダを誰でも読み書き、参照できるようにする(Unixのモード777)
-		/// </summary>
-		/// <param name="inFolderPath">フォルダのパス名</param>
-		public static void SetEveryoneFullControl2Folder(string inFolderPath) {
-			File.SetUnixFileMode(inFolderPath, UnixFileMode.UserRead | UnixFileMode.UserWrite | UnixFileMode.UserExecute
-				| UnixFileMode.GroupRead | UnixFileMode.GroupWrite | UnixFileMode.GroupExecute
-				| UnixFileMode.OtherRead | UnixFileMode.OtherWrite | UnixFileMode.OtherExecute);
-		} //	SetEveryoneFullControl2Folder()
 	} //	Class : FileControl
 } //	Namespace : lorrevia.com.Bridge.Common

@@ -74,12 +74,13 @@ namespace lorrevia.com.LB4.Common.Tests {
 			Assert.True(File.Exists(Path.Combine(TmpAgain.FullName, "keep")));
 		}
 		/// <summary>
-		/// 項目の配列を文字列にして戻すと変わらず、円記号は'\'になり、空文字列は項目なし
+		/// 項目の配列を文字列にして戻すと(先頭が空でも)変わらず、円記号は'\'になり、空文字列は項目なし
 		/// </summary>
 		[Fact]
 		public void ItemsReadBack() {
 			string[] TmpItems = { "a,[b]", @"c\d,e", "", "plain" };
 			Assert.Equal(TmpItems, Func_Common.String2Items(Func_Common.Items2String(TmpItems)));
+			Assert.Equal(new[] { "", "a" }, Func_Common.String2Items(Func_Common.Items2String(new[] { "", "a" })));
 			Assert.Equal(new[] { @"C:\temp", "x" }, Func_Common.String2Items("C:\u00A5temp,x"));
 			Assert.Empty(Func_Common.String2Items(string.Empty));
 		}

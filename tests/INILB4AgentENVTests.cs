@@ -116,7 +116,7 @@ namespace lorrevia.com.LB4.Common.Tests {
 			Assert.Equal("TASK1", Assert.Single(TmpINI.ProcessAccountInfos).TaskCD);
 		}
 		/// <summary>
-		/// LB4Agent専用フォルダとその下のフォルダは、なければ作る
+		/// LB4Agent専用フォルダとその下のフォルダは、なければ作り、誰でも書けるようにはしない
 		/// </summary>
 		[Fact]
 		public void AgentFolders() {
@@ -126,6 +126,7 @@ namespace lorrevia.com.LB4.Common.Tests {
 			TmpINI.Save();
 			Assert.Equal(TmpAgent, TmpINI.LB4AgentFolderInfo.FullName);
 			Assert.True(TmpINI.LB4AgentFolderInfo.Exists);
+			Assert.False(File.GetUnixFileMode(TmpAgent).HasFlag(UnixFileMode.OtherWrite));
 			Assert.True(Directory.Exists(TmpINI.HistoryFolderInfo.FullName));
 			Assert.True(Directory.Exists(TmpINI.LIBFolderInfo.FullName));
 			foreach (DirectoryInfo TmpFolder in new DirectoryInfo[] { TmpINI.PoolFolderInfo, TmpINI.Pool_RunningFolderInfo, TmpINI.Pool_QueueFolderInfo, TmpINI.Pool_ResultFolderInfo, TmpINI.Pool_TrashFolderInfo }) {
