@@ -33,13 +33,13 @@ namespace lorrevia.com.LB4.Common {
 			TmpStringBuilder.Append(FileControl.EditFileSizeExtension(inDataLength));
 			TmpStringBuilder.Append(Environment.NewLine);
 			TmpStringBuilder.Append("Time  : ");
-			double TmpCount = TmpSpan.TotalSeconds;
-			if ( TmpCount < 1 ) {
+			double TmpSeconds = TmpSpan.TotalSeconds;
+			if ( TmpSeconds < 1 ) {
 				TmpStringBuilder.Append(" <1sec");
 			} else {
 				TmpStringBuilder.Append(TmpSpan.ToString("G"));
 				TmpStringBuilder.Append(Environment.NewLine);
-				long TmpPerSecond = (long)(inDataLength * 8 / TmpCount);
+				long TmpPerSecond = (long)(inDataLength * 8 / TmpSeconds);
 				FileControl.SizeUnit TmpUnit = FileControl.GetFileUnit(TmpPerSecond);
 				double TmpUnitSize = FileControl.GetFileUnitSize(TmpPerSecond, TmpUnit);
 				string TmpUnitText = TmpUnit.ToString();

@@ -360,46 +360,46 @@ namespace lorrevia.com.LB4.Common {
 		/// 保存
 		/// </summary>
 		public bool Save() {
-			bool TmpTrue = false;
+			bool TmpUpdated = false;
 			//	LB4Agent専用フォルダのパス名
 			if (m_UpdatedLB4AgentFolderPath) {
 				m_INIFile[c_LB4AgentFolderPath].SetStringSingleValue(m_LB4AgentFolderPath);
-				TmpTrue = true;
+				TmpUpdated = true;
 			}
 			//	ワーカースレッド数
 			if (m_UpdatedWorkerThreadCount) {
 				m_INIFile[c_WorkerThreadCount].SetIntSingleValue(m_WorkerThreadCount);
-				TmpTrue = true;
+				TmpUpdated = true;
 			}
 			//	Taskに付与するタグ
 			if (m_UpdatedTags) {
 				m_INIFile[c_Tags].SetStringSingleValue(m_Tags);
-				TmpTrue = true;
+				TmpUpdated = true;
 			}
 			//	Taskのイベント記録レベルを変更するかどうか
 			if (m_UpdatedTaskEventLevelError) {
 				m_INIFile[c_TaskEventLevelError].SetBoolSingleValue(m_TaskEventLevelError);
-				TmpTrue = true;
+				TmpUpdated = true;
 			}
 			//	「シャットダウンを受け付けない」状態かどうか
 			if (m_UpdatedRejectShutdownByAgent) {
 				m_INIFile[c_RejectShutdownByAgent].SetBoolSingleValue(m_RejectShutdownByAgent);
-				TmpTrue = true;
+				TmpUpdated = true;
 			}
 			//	LB4Agent起動アカウント/ログオンアカウントの変更操作の許可
 			if (m_UpdatedAllowServiceLogonAccountControl) {
 				m_INIFile[c_AllowServiceLogonAccountControl].SetBoolSingleValue(m_AllowServiceLogonAccountControl);
-				TmpTrue = true;
+				TmpUpdated = true;
 			}
 			//	LB4Agent起動アカウントへ切り替えて処理を続行する/しない
 			if (m_UpdatedUseServiceLogonAccount) {
 				m_INIFile[c_UseServiceLogonAccount].SetBoolSingleValue(m_UseServiceLogonAccount);
-				TmpTrue = true;
+				TmpUpdated = true;
 			}
 			//	LB4Agent起動アカウント
 			if (ServiceLogonAccountInfo.Updated) {
 				m_INIFile[c_ServiceLogonAccountInfo].SetStringSingleValue(ServiceLogonAccountInfo.EncodeString);
-				TmpTrue = true;
+				TmpUpdated = true;
 			}
 			//	処理モジュール起動アカウント
 			if (m_UpdatedProcessAccountInfos) {
@@ -408,11 +408,11 @@ namespace lorrevia.com.LB4.Common {
 					TmpList.Add(TmpParam.EncodeString);
 				}
 				m_INIFile[c_ProcessAccountInfos].Params = TmpList.ToArray();
-				TmpTrue = true;
+				TmpUpdated = true;
 			}
 			m_INIFile.Save(LB4Environments.SystemCD);
 			doClear();
-			return TmpTrue;
+			return TmpUpdated;
 		} //	Save()
 
 
