@@ -449,9 +449,7 @@ namespace lorrevia.com.LB4.Common {
 		public DirectoryInfo HistoryFolderInfo {
 			get {
 				if (m_HistoryFolderInfo == null) {
-					if (m_HistoryFolderInfo == null) {
-						m_HistoryFolderInfo = Func_Common.GetSubFolderInfo(this.LB4AgentFolderInfo, "History");
-					}
+					m_HistoryFolderInfo = Func_Common.GetSubFolderInfo(this.LB4AgentFolderInfo, "History");
 				}
 				return m_HistoryFolderInfo;
 			}
@@ -466,9 +464,7 @@ namespace lorrevia.com.LB4.Common {
 		public DirectoryInfo LIBFolderInfo {
 			get {
 				if (m_LIBFolderInfo == null) {
-					if (m_LIBFolderInfo == null) {
-						m_LIBFolderInfo = Func_Common.GetSubFolderInfo(INIInstance.LB4AgentFolderInfo, "LIB");
-					}
+					m_LIBFolderInfo = Func_Common.GetSubFolderInfo(INIInstance.LB4AgentFolderInfo, "LIB");
 				}
 				return m_LIBFolderInfo;
 			}
@@ -484,9 +480,7 @@ namespace lorrevia.com.LB4.Common {
 		public DirectoryInfo PoolFolderInfo {
 			get {
 				if (m_PoolFolderInfo == null) {
-					if (m_PoolFolderInfo == null) {
-						m_PoolFolderInfo = Func_Common.GetSubFolderInfo(INILB4AgentENV.INIInstance.LB4AgentFolderInfo, "Pool");
-					}
+					m_PoolFolderInfo = Func_Common.GetSubFolderInfo(INILB4AgentENV.INIInstance.LB4AgentFolderInfo, "Pool");
 				}
 				return m_PoolFolderInfo;
 			}
