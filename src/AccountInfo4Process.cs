@@ -125,7 +125,7 @@ namespace lorrevia.com.LB4.Common {
 		public AccountInfo4Process() : base(null) {
 			this.AddRelease(doRelease);
 			try {
-				m_ID = Bridge.Common.GUID.GetGUID();
+				m_ID = GUID.GetGUID();
 				m_TaskCD = string.Empty;
 				LoadProfile = true;
 				LoadEnvironment = true;
